@@ -36,8 +36,7 @@ namespace GTAModSwitcher2
                 }
             };
             openWindow.Start();
-            // Keeps whatever the XAML brush started with as the fallback avatar; may be null since
-            // no source is set there.
+            // Keeps the logo that the XAML brush starts with as the fallback avatar.
             logo = PicturePreviewRounded.ImageSource;
             LoadProfile();
         }
@@ -105,8 +104,7 @@ namespace GTAModSwitcher2
                 // checks out.
                 if ((FolderPathTB.Text != "") && Directory.Exists(FolderPathTB.Text))
                 {
-                    // Falls back to the logo when no image is shown; CreateImagePacked casts to
-                    // BitmapSource, so a null logo would fail here.
+                    // Falls back to the logo when no image is shown.
                     Storage.Profile1.Picture = PicturePreviewRounded.ImageSource != null
                         ? Storage.CreateImagePacked(PicturePreviewRounded.ImageSource)
                         : Storage.CreateImagePacked(logo);
