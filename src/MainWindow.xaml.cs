@@ -13,11 +13,11 @@ namespace GTAModSwitcher2
     /// </summary>
     public partial class MainWindow : Window
     {
+        private readonly DispatcherTimer openWindow = new DispatcherTimer();
         public MainWindow()
         {
             InitializeComponent();
             Opacity = 0;
-            var openWindow = new DispatcherTimer();
             openWindow.Interval = new TimeSpan(0, 0, 0, 0, 1);
             openWindow.Tick += delegate (object sender, EventArgs e)
             {
@@ -43,6 +43,8 @@ namespace GTAModSwitcher2
         }
         private void CloseBTN_Click(object sender, RoutedEventArgs e)
         {
+            // A fade-in still running would undo each step of the fade-out.
+            openWindow.Stop();
             var closeWindow = new DispatcherTimer();
             closeWindow.Interval = new TimeSpan(0, 0, 0, 0, 1);
             closeWindow.Tick += delegate (object sebder, EventArgs by)

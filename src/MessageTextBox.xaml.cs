@@ -10,6 +10,7 @@ namespace GTAModSwitcher2
     /// </summary>
     public partial class MessageTextBox : Window
     {
+        private readonly DispatcherTimer openWindow = new DispatcherTimer();
         /// <summary>
         /// Shared across every dialog instance; Show resets it first, so a dialog closed with X
         /// returns an empty string.
@@ -21,7 +22,6 @@ namespace GTAModSwitcher2
             InitializeComponent();
             Opacity = 0;
             HintLabel.Content = hint;
-            var openWindow = new DispatcherTimer();
             // 1 ms is requested, but the dispatcher ticks far slower, so the 20 steps of 0.05 take
             // noticeably longer than 20 ms.
             openWindow.Interval = new TimeSpan(0, 0, 0, 0, 1);
@@ -48,6 +48,8 @@ namespace GTAModSwitcher2
         }
         private void CloseBTN_Click(object sender, RoutedEventArgs e)
         {
+            // A fade-in still running would undo each step of the fade-out.
+            openWindow.Stop();
             var closeWindow = new DispatcherTimer();
             closeWindow.Interval = new TimeSpan(0, 0, 0, 0, 1);
             closeWindow.Tick += delegate (object sebder, EventArgs by)
@@ -75,6 +77,8 @@ namespace GTAModSwitcher2
             // Captured before the fade starts, so the value is already set when ShowDialog returns
             // after Close.
             input = InputTB.Text;
+            // A fade-in still running would undo each step of the fade-out.
+            openWindow.Stop();
             var closeWindow = new DispatcherTimer();
             closeWindow.Interval = new TimeSpan(0, 0, 0, 0, 1);
             closeWindow.Tick += delegate (object sebder, EventArgs by)

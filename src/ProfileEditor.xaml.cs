@@ -17,11 +17,11 @@ namespace GTAModSwitcher2
     {
         private BitmapImage bitmap = new BitmapImage();
         private ImageSource logo;
+        private readonly DispatcherTimer openWindow = new DispatcherTimer();
         public ProfileEditor()
         {
             InitializeComponent();
             Opacity = 0;
-            var openWindow = new DispatcherTimer();
             openWindow.Interval = new TimeSpan(0, 0, 0, 0, 1);
             openWindow.Tick += delegate (object sender, EventArgs e)
             {
@@ -46,6 +46,8 @@ namespace GTAModSwitcher2
         }
         private void CloseBTN_Click(object sender, RoutedEventArgs e)
         {
+            // A fade-in still running would undo each step of the fade-out.
+            openWindow.Stop();
             var closeWindow = new DispatcherTimer();
             closeWindow.Interval = new TimeSpan(0, 0, 0, 0, 1);
             closeWindow.Tick += delegate (object sebder, EventArgs by)
@@ -81,19 +83,26 @@ namespace GTAModSwitcher2
                 bitmap.UriSource = new Uri("https://a.rsg.sc//n/" + IngameNameTB.Text.ToLower() + "/n", UriKind.Absolute);
                 bitmap.EndInit();
 
-                // Only the download that finishes sets the preview; an older request finishing
-                // later can overwrite a newer one.
+                // Only the download for the current text sets the preview; an older request
+                // finishing later is ignored.
                 bitmap.DownloadCompleted += delegate (object by, EventArgs bz)
                 {
-                    PicturePreviewRounded.ImageSource = by as BitmapImage;
+                    if (by == bitmap)
+                    {
+                        PicturePreviewRounded.ImageSource = by as BitmapImage;
+                    }
                 };
             }
             catch
             {
             }
             // Runs right after the request starts, so the fallback shows until DownloadCompleted
-            // replaces it.
-            PicturePreviewRounded.ImageSource = logo;
+            // replaces it; when LoadProfile sets the name before the window loads, the stored
+            // picture stays.
+            if (IsLoaded)
+            {
+                PicturePreviewRounded.ImageSource = logo;
+            }
         }
 
         private void ContinueBTN_Click(object sender, RoutedEventArgs e)
