@@ -52,7 +52,7 @@ namespace GTAModSwitcher2
             openWindow.Stop();
             var closeWindow = new DispatcherTimer();
             closeWindow.Interval = new TimeSpan(0, 0, 0, 0, 1);
-            closeWindow.Tick += delegate (object sebder, EventArgs by)
+            closeWindow.Tick += delegate (object timer, EventArgs args)
             {
                 if (Opacity > 0)
                 {
@@ -81,7 +81,7 @@ namespace GTAModSwitcher2
             openWindow.Stop();
             var closeWindow = new DispatcherTimer();
             closeWindow.Interval = new TimeSpan(0, 0, 0, 0, 1);
-            closeWindow.Tick += delegate (object sebder, EventArgs by)
+            closeWindow.Tick += delegate (object timer, EventArgs args)
             {
                 if (Opacity > 0)
                 {

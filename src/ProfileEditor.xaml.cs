@@ -50,7 +50,7 @@ namespace GTAModSwitcher2
             openWindow.Stop();
             var closeWindow = new DispatcherTimer();
             closeWindow.Interval = new TimeSpan(0, 0, 0, 0, 1);
-            closeWindow.Tick += delegate (object sebder, EventArgs by)
+            closeWindow.Tick += delegate (object timer, EventArgs args)
             {
                 if (Opacity > 0)
                 {
@@ -85,11 +85,11 @@ namespace GTAModSwitcher2
 
                 // Only the download for the current text sets the preview; an older request
                 // finishing later is ignored.
-                bitmap.DownloadCompleted += delegate (object by, EventArgs bz)
+                bitmap.DownloadCompleted += delegate (object downloaded, EventArgs args)
                 {
-                    if (by == bitmap)
+                    if (downloaded == bitmap)
                     {
-                        PicturePreviewRounded.ImageSource = by as BitmapImage;
+                        PicturePreviewRounded.ImageSource = bitmap;
                     }
                 };
             }
