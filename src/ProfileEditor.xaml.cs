@@ -196,7 +196,7 @@ namespace GTAModSwitcher2
             }
         }
 
-        private string GetFilepath()
+        private string GetFolderPath()
         {
             var openFileDialog = new OpenFileDialog();
             openFileDialog.Filter = "GTA5.exe (GTA5.exe)|GTA5.exe";
@@ -209,7 +209,7 @@ namespace GTAModSwitcher2
 
         private void ChoosePathBTN_Click(object sender, RoutedEventArgs e)
         {
-            FolderPathTB.Text = GetFilepath();
+            FolderPathTB.Text = GetFolderPath();
         }
     }
 }
